@@ -506,6 +506,7 @@ namespace Texteditor
 			this.Preview.MouseClick += new System.Windows.Forms.MouseEventHandler(this.MouseClick);
 			this.Preview.MouseDown += new System.Windows.Forms.MouseEventHandler(this.MouseDown);
 			this.Preview.MouseUp += new System.Windows.Forms.MouseEventHandler(this.DrawPixel);
+			this.Preview.Paint += new System.Windows.Forms.PaintEventHandler(this.PreviewPaint);
 			// 
 			// SaveDialog
 			// 
@@ -870,6 +871,10 @@ namespace Texteditor
 			{
 				string message = ex.Message;
 			}
+		}
+		void PreviewPaint(object sender, PaintEventArgs e)
+		{
+			BeginInvoke(new MethodInvoker(DrawField));	//Bild nach dem Neuzeichnen der Fläche wieder auftragen
 		}
 		void DrawField()
 		{
