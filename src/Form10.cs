@@ -623,7 +623,7 @@ namespace Texteditor
 					{
 						for (int v = 1; v <= Globals.Reso; v++)
 						{
-							if (Globals.Field[i, v] != Color.White) tmp = true;
+							if (Globals.Field[i, v].ToArgb() != Color.White.ToArgb()) tmp = true;
 						}
 					}
 				}
@@ -639,7 +639,7 @@ namespace Texteditor
 							for (int v = 1; v <= Globals.Reso; v++)
 							{
 								Color Col = BM.GetPixel(i-1, v-1);
-								if (Globals.Field[i, v] != Col) tmp = true;
+								if (Globals.Field[i, v].ToArgb() != Col.ToArgb()) tmp = true;
 							}
 						}
 					}
@@ -755,16 +755,16 @@ namespace Texteditor
 				try
 				{
 					Bitmap BM = new Bitmap(Globals.Path);
-					Globals.Reso = BM.Width;
-					Globals.ToReso = 12; //Zoomfaktor 12
-					Preview.Width = Globals.Reso * Globals.ToReso + 2; //Fenster neu dimensionieren
-					Preview.Height = Globals.Reso * Globals.ToReso + 2;
-					this.Width = Globals.Reso * Globals.ToReso + 23; //Form dimensionieren
-					this.Height = Globals.Reso * Globals.ToReso + 181;
-					GroupInfo.Width = Preview.Width - 2;
-					BitmapBox.Size = new Size(Globals.Reso, Globals.Reso);
 					if ((BM.Width == BM.Height) && (BM.Width <= 48)) //ist die Auflösung quadratisch und nicht zu groß
 					{
+						Globals.Reso = BM.Width;
+						Globals.ToReso = 12; //Zoomfaktor 12
+						Preview.Width = Globals.Reso * Globals.ToReso + 2; //Fenster neu dimensionieren
+						Preview.Height = Globals.Reso * Globals.ToReso + 2;
+						this.Width = Globals.Reso * Globals.ToReso + 23; //Form dimensionieren
+						this.Height = Globals.Reso * Globals.ToReso + 181;
+						GroupInfo.Width = Preview.Width - 2;
+						BitmapBox.Size = new Size(Globals.Reso, Globals.Reso);
 						for (int i = 1; i <= BM.Width; i++) //Bitmap in Globals.Field einspeisen
 						{
 							for (int v = 1; v <= BM.Height; v++)
@@ -784,10 +784,14 @@ namespace Texteditor
 					else
 					{
 						MessageBox.Show("Das Format ist nicht quadratisch und/oder zu groß.\nBitte verwenden Sie nur Bitmaps in den Größen\n16x16 (Klein), 22x22 (Standart), 32x32 (Groß) und 48x48 (Sehr Groß).", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
+						Globals.Path = "";		//weiter mit leerem Bild
+						FormLoad(sender, e);
 					}
 				}
 				catch (Exception ex)
 				{
+					Globals.Path = "";		//weiter mit leerem Bild
+					FormLoad(sender, e);
 					if (DialogResult.Retry == MessageBox.Show("Fehler beim Öffnen\n\n" + ex.Message, "Fehler", MessageBoxButtons.RetryCancel, MessageBoxIcon.Error)) Open(sender, e);
 				}
 			}		
@@ -1009,16 +1013,16 @@ namespace Texteditor
 				try
 				{
 					Bitmap BM = new Bitmap(OpenDialog.FileName); //Bild aus Filename erstellen
-					Globals.Reso = BM.Width; //Auflösung aus Bild auslesen
-					Globals.ToReso = 12; //Zoomfaktor 12
-					Preview.Width = Globals.Reso * Globals.ToReso + 2; //Fenster neu dimensionieren
-					Preview.Height = Globals.Reso * Globals.ToReso + 2;
-					this.Width = Globals.Reso * Globals.ToReso + 23;
-					this.Height = Globals.Reso * Globals.ToReso + 181;
-					GroupInfo.Width = Preview.Width - 2;
-					BitmapBox.Size = new Size(Globals.Reso, Globals.Reso);
 					if ((BM.Width == BM.Height) && (BM.Width <= 48)) //ist die Auflösung quadratisch und nicht zu groß
 					{
+						Globals.Reso = BM.Width; //Auflösung aus Bild auslesen
+						Globals.ToReso = 12; //Zoomfaktor 12
+						Preview.Width = Globals.Reso * Globals.ToReso + 2; //Fenster neu dimensionieren
+						Preview.Height = Globals.Reso * Globals.ToReso + 2;
+						this.Width = Globals.Reso * Globals.ToReso + 23;
+						this.Height = Globals.Reso * Globals.ToReso + 181;
+						GroupInfo.Width = Preview.Width - 2;
+						BitmapBox.Size = new Size(Globals.Reso, Globals.Reso);
 						for (int i = 1; i <= BM.Width; i++) //Bitmap in Globals.Field einspeisen
 						{
 							for (int v = 1; v <= BM.Height; v++)
