@@ -631,6 +631,7 @@ namespace Texteditor
 				{
 					Image Pic = Image.FromFile(Globals.Path, true);
 					BM = new Bitmap(Pic);
+					Pic.Dispose();		//Datei wieder freigeben
 					if (Globals.Reso != BM.Width) tmp = true;
 					else
 					{
@@ -787,6 +788,7 @@ namespace Texteditor
 						Globals.Path = "";		//weiter mit leerem Bild
 						FormLoad(sender, e);
 					}
+					BM.Dispose();		//Datei wieder freigeben
 				}
 				catch (Exception ex)
 				{
@@ -807,7 +809,7 @@ namespace Texteditor
 				}
 				else if (Globals.Workmode == "Linie")	//Linie zeichnen
 				{
-					if ((e.X / Globals.ToReso + 1)-Globals.X1 != 0) //Gerade
+					if ((e.X / Globals.ToReso + 1)-Globals.X1 != 0 && Math.Abs((e.X / Globals.ToReso + 1)-Globals.X1) >= Math.Abs((e.Y / Globals.ToReso + 1)-Globals.Y1)) //Gerade, flach
 					{
 						Decimal X = new Decimal();	//Vorbereitung des Algo
 						X = (Decimal)((e.Y / Globals.ToReso + 1)-(Globals.Y1))/ (Decimal)((e.X / Globals.ToReso + 1)-Globals.X1);
@@ -826,7 +828,7 @@ namespace Texteditor
 							Globals.Field[i, (int)Math.Round(Yn + Y)] = ToolColorBox.BackColor;
 						}
 					}
-					else //senkrecht (nicht kalkulierbar)
+					else //steil oder senkrecht (über y gerechnet)
 					{
 						int sp1 = Globals.Y1;
 						int sp2 = e.Y / Globals.ToReso + 1;
@@ -835,9 +837,10 @@ namespace Texteditor
 							sp1 = e.Y / Globals.ToReso + 1;
 							sp2 = Globals.Y1;
 						}
+						Decimal S = (Decimal)((e.X / Globals.ToReso + 1)-Globals.X1) / (Decimal)(sp2 == sp1 ? 1 : (e.Y / Globals.ToReso + 1)-Globals.Y1); //x pro y
 						for (int i = sp1; i <= sp2; i++)
 						{
-							Globals.Field[Globals.X1, i] = ToolColorBox.BackColor;
+							Globals.Field[Globals.X1 + (int)Math.Round(S * (i - Globals.Y1)), i] = ToolColorBox.BackColor;
 						}
 					}
 					DrawField();
@@ -893,7 +896,7 @@ namespace Texteditor
 				{
 					SB.Color = Globals.Field[i, v];		//Bild wird in der Matrix gelesen und an entsprechender Stelle gezeichnet
 					GRF.FillRectangle(SB, (i-1) * Globals.ToReso, (v-1) * Globals.ToReso, Globals.ToReso, Globals.ToReso);
-					BitmapBox.CreateGraphics().FillRectangle(SB, i-1, v-1, 1, 1);
+					using (Graphics GRB = BitmapBox.CreateGraphics()) GRB.FillRectangle(SB, i-1, v-1, 1, 1);
 				}
 			}
 			if (Globals.Raster == true)
@@ -903,6 +906,7 @@ namespace Texteditor
 				GRF.DrawLine(Pens.Black, 0, i * Globals.ToReso, Preview.Height, i * Globals.ToReso);
 			}
 			GRF.Dispose();		
+			SB.Dispose();
 		}
 		void PickColor(object sender, EventArgs e)
 		{
@@ -926,6 +930,7 @@ namespace Texteditor
 						}
 					}
 					BM.Save(SaveDialog.FileName,ImageFormat.Bmp);
+					BM.Dispose();
 					InfoLabel2.Text = ("Speicherort: " + SaveDialog.FileName);	//Speicherort an Label schreiben
 					Globals.Path = "";
 					Globals.File = "";
@@ -1042,6 +1047,7 @@ namespace Texteditor
 					{
 						MessageBox.Show("Das Format ist nicht quadratisch und/oder zu groß.\nBitte verwenden Sie nur Bitmaps in den Größen\n16x16 (Klein), 22x22 (Standart), 32x32 (Groß) und 48x48 (Sehr Groß).", "Fehler", MessageBoxButtons.OK, MessageBoxIcon.Error);
 					}
+					BM.Dispose();		//Datei wieder freigeben
 				}
 				catch (Exception ex)
 				{
@@ -1058,6 +1064,7 @@ namespace Texteditor
 				{
 					Image IMG = Image.FromFile(OpenDialog.FileName);
 					Bitmap BM = new Bitmap(IMG,Globals.Reso,Globals.Reso);
+					IMG.Dispose();		//Datei wieder freigeben
 					for (int i = 1; i <= BM.Width; i++)
 					{
 						for (int v = 1; v <= BM.Height; v++)
@@ -1066,6 +1073,7 @@ namespace Texteditor
 							Globals.Field[i, v] = Col;
 						}
 					}
+					BM.Dispose();
 					Preview.Refresh();
 					DrawField();
 					InfoLabel4.Text = "Quelle: " + OpenDialog.FileName;
@@ -1118,8 +1126,9 @@ namespace Texteditor
 					int Y = e.Y / Globals.ToReso + 1;
 					SolidBrush SB = new SolidBrush(Color.Aqua);
 					SB.Color = ToolColorBox.BackColor;
-					Preview.CreateGraphics().FillRectangle(SB, (X - 1) * Globals.ToReso, (Y - 1) * Globals.ToReso, Globals.ToReso, Globals.ToReso);
-					BitmapBox.CreateGraphics().FillRectangle(SB,X-1,Y-1,1,1);
+					using (Graphics GRF = Preview.CreateGraphics()) GRF.FillRectangle(SB, (X - 1) * Globals.ToReso, (Y - 1) * Globals.ToReso, Globals.ToReso, Globals.ToReso);
+					using (Graphics GRB = BitmapBox.CreateGraphics()) GRB.FillRectangle(SB,X-1,Y-1,1,1);
+					SB.Dispose();
 				}
 			catch (Exception ex)
 			{

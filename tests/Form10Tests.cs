@@ -201,6 +201,7 @@ namespace Texteditor.Tests
 		[InlineData(2, 2, 6, 6)]	//links nach rechts
 		[InlineData(6, 2, 2, 6)]	//rechts nach links
 		[InlineData(4, 7, 4, 2)]	//senkrecht
+		[InlineData(2, 2, 4, 7)]	//steil: ohne Lücken
 		public void LinieZeichnen(int x1, int y1, int x2, int y2)
 		{
 			Start("");
@@ -208,7 +209,9 @@ namespace Texteditor.Tests
 			Assert.Equal(CheckState.Checked, ((ToolStripButton)Tool("ToolLinie")).CheckState);
 			Ziehen(x1, y1, x2, y2);
 			int n = System.Math.Max(System.Math.Abs(x2 - x1), System.Math.Abs(y2 - y1));
-			for (int k = 0; k <= n; k++) Assert.True(Ist(x1 + k * System.Math.Sign(x2 - x1), y1 + k * System.Math.Sign(y2 - y1), Color.Black));
+			Assert.True(Ist(x1, y1, Color.Black) && Ist(x2, y2, Color.Black));
+			for (int x = System.Math.Min(x1, x2); x <= System.Math.Max(x1, x2); x++) Assert.Contains(System.Linq.Enumerable.Range(1, 22), y => Ist(x, y, Color.Black));	//jede Spalte
+			for (int y = System.Math.Min(y1, y2); y <= System.Math.Max(y1, y2); y++) Assert.Contains(System.Linq.Enumerable.Range(1, 22), x => Ist(x, y, Color.Black));	//jede Zeile
 			Assert.Equal(n + 1, Anzahl(Color.Black));
 			Tool("ToolLinie").PerformClick();	//wieder Punkt
 			Ziehen(10, 10, 12, 12);
