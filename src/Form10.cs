@@ -809,7 +809,7 @@ namespace Texteditor
 				}
 				else if (Globals.Workmode == "Linie")	//Linie zeichnen
 				{
-					if ((e.X / Globals.ToReso + 1)-Globals.X1 != 0 && Math.Abs((e.X / Globals.ToReso + 1)-Globals.X1) >= Math.Abs((e.Y / Globals.ToReso + 1)-Globals.Y1)) //Gerade, flach
+					if (Math.Abs((e.X / Globals.ToReso + 1)-Globals.X1) > Math.Abs((e.Y / Globals.ToReso + 1)-Globals.Y1)) //Gerade, flacher als 45 Grad
 					{
 						Decimal X = new Decimal();	//Vorbereitung des Algo
 						X = (Decimal)((e.Y / Globals.ToReso + 1)-(Globals.Y1))/ (Decimal)((e.X / Globals.ToReso + 1)-Globals.X1);
@@ -828,7 +828,7 @@ namespace Texteditor
 							Globals.Field[i, (int)Math.Round(Yn + Y)] = ToolColorBox.BackColor;
 						}
 					}
-					else //steil oder senkrecht (über y gerechnet)
+					else //ab 45 Grad steil oder senkrecht (über y gerechnet)
 					{
 						int sp1 = Globals.Y1;
 						int sp2 = e.Y / Globals.ToReso + 1;

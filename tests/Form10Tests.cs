@@ -209,9 +209,7 @@ namespace Texteditor.Tests
 			Assert.Equal(CheckState.Checked, ((ToolStripButton)Tool("ToolLinie")).CheckState);
 			Ziehen(x1, y1, x2, y2);
 			int n = System.Math.Max(System.Math.Abs(x2 - x1), System.Math.Abs(y2 - y1));
-			Assert.True(Ist(x1, y1, Color.Black) && Ist(x2, y2, Color.Black));
-			for (int x = System.Math.Min(x1, x2); x <= System.Math.Max(x1, x2); x++) Assert.Contains(System.Linq.Enumerable.Range(1, 22), y => Ist(x, y, Color.Black));	//jede Spalte
-			for (int y = System.Math.Min(y1, y2); y <= System.Math.Max(y1, y2); y++) Assert.Contains(System.Linq.Enumerable.Range(1, 22), x => Ist(x, y, Color.Black));	//jede Zeile
+			for (int k = 0; k <= n; k++) Assert.True(Ist(x1 + (int)System.Math.Round((decimal)k * (x2 - x1) / n), y1 + (int)System.Math.Round((decimal)k * (y2 - y1) / n), Color.Black));
 			Assert.Equal(n + 1, Anzahl(Color.Black));
 			Tool("ToolLinie").PerformClick();	//wieder Punkt
 			Ziehen(10, 10, 12, 12);
