@@ -502,9 +502,9 @@ namespace Texteditor
 			this.Preview.Size = new System.Drawing.Size(266, 266);
 			this.Preview.TabIndex = 2;
 			this.Preview.TabStop = false;
-			this.Preview.MouseMove += new System.Windows.Forms.MouseEventHandler(this.MouseMove);
-			this.Preview.MouseClick += new System.Windows.Forms.MouseEventHandler(this.MouseClick);
-			this.Preview.MouseDown += new System.Windows.Forms.MouseEventHandler(this.MouseDown);
+			this.Preview.MouseMove += new System.Windows.Forms.MouseEventHandler(this.PreviewMouseMove);
+			this.Preview.MouseClick += new System.Windows.Forms.MouseEventHandler(this.PreviewMouseClick);
+			this.Preview.MouseDown += new System.Windows.Forms.MouseEventHandler(this.PreviewMouseDown);
 			this.Preview.MouseUp += new System.Windows.Forms.MouseEventHandler(this.DrawPixel);
 			this.Preview.Paint += new System.Windows.Forms.PaintEventHandler(this.PreviewPaint);
 			// 
@@ -984,7 +984,7 @@ namespace Texteditor
 				ToolRechteck.CheckState = CheckState.Unchecked;
 			}
 		}
-		void MouseDown(object sender, MouseEventArgs e)
+		void PreviewMouseDown(object sender, MouseEventArgs e)
 	{
 		if (Globals.Workmode == "Linie" || Globals.Workmode == "Rechteck")
 		{
@@ -1099,7 +1099,7 @@ namespace Texteditor
 				ToolRechteck.CheckState = CheckState.Checked;
 			}
 		}
-		void MouseClick(object sender, MouseEventArgs e)
+		void PreviewMouseClick(object sender, MouseEventArgs e)
 		{
 			if (e.Button == System.Windows.Forms.MouseButtons.Right)
 			{
@@ -1115,7 +1115,7 @@ namespace Texteditor
 			ToolColorBox.BackColor = Col2;
 			ToolColorBox2.BackColor = Col1;
 		}
-		void MouseMove(object sender,MouseEventArgs e)
+		void PreviewMouseMove(object sender,MouseEventArgs e)
 		{
 			if (Globals.Workmode == "Punkt" && e.Button == System.Windows.Forms.MouseButtons.Left)		//Pixel zeichnen
 			{
