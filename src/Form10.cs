@@ -39,7 +39,7 @@ namespace Texteditor
 		private System.Windows.Forms.ToolStripMenuItem MenuNeu48;
 		private System.Windows.Forms.ToolStripMenuItem MenuHilfe;
 		private System.Windows.Forms.ToolStripMenuItem MenuÜber;
-		private System.Windows.Forms.ToolStripSeparator toolStripMenuItem1;
+		private System.Windows.Forms.ToolStripSeparator MenuTrenner;
 		private System.Windows.Forms.ToolStripMenuItem MenuRahmen;
 		private System.Windows.Forms.ToolStripMenuItem MenuOpen;
 		private System.Windows.Forms.OpenFileDialog OpenDialog;
@@ -88,7 +88,7 @@ namespace Texteditor
 			this.MenuSwapColor = new System.Windows.Forms.ToolStripMenuItem();
 			this.MenuLinie = new System.Windows.Forms.ToolStripMenuItem();
 			this.MenuRechteck = new System.Windows.Forms.ToolStripMenuItem();
-			this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripSeparator();
+			this.MenuTrenner = new System.Windows.Forms.ToolStripSeparator();
 			this.MenuRahmen = new System.Windows.Forms.ToolStripMenuItem();
 			this.MenuAnsicht = new System.Windows.Forms.ToolStripMenuItem();
 			this.MenuRaster = new System.Windows.Forms.ToolStripMenuItem();
@@ -242,7 +242,7 @@ namespace Texteditor
 			this.MenuSwapColor,
 			this.MenuLinie,
 			this.MenuRechteck,
-			this.toolStripMenuItem1,
+			this.MenuTrenner,
 			this.MenuRahmen});
 			this.MenuBearbeiten.Name = "MenuBearbeiten";
 			this.MenuBearbeiten.Size = new System.Drawing.Size(71, 20);
@@ -289,10 +289,10 @@ namespace Texteditor
 			this.MenuRechteck.ToolTipText = "Zeichenmodus Rechteck an/aus";
 			this.MenuRechteck.Click += new System.EventHandler(this.RechteckModus);
 			// 
-			// toolStripMenuItem1
+			// MenuTrenner
 			// 
-			this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-			this.toolStripMenuItem1.Size = new System.Drawing.Size(187, 6);
+			this.MenuTrenner.Name = "MenuTrenner";
+			this.MenuTrenner.Size = new System.Drawing.Size(187, 6);
 			// 
 			// MenuRahmen
 			// 
@@ -616,14 +616,14 @@ namespace Texteditor
 			try
 			{
 				Bitmap BM = new Bitmap(Globals.Reso, Globals.Reso);
-				bool tmp = false;
+				bool Changed = false;
 				if (Globals.Path == "")			//neu oder Bild geöffnet?
 				{
 					for (int i = 1; i <= Globals.Reso;i++ )
 					{
 						for (int v = 1; v <= Globals.Reso; v++)
 						{
-							if (Globals.Field[i, v].ToArgb() != Color.White.ToArgb()) tmp = true;
+							if (Globals.Field[i, v].ToArgb() != Color.White.ToArgb()) Changed = true;
 						}
 					}
 				}
@@ -632,7 +632,7 @@ namespace Texteditor
 					Image Pic = Image.FromFile(Globals.Path, true);
 					BM = new Bitmap(Pic);
 					Pic.Dispose();		//Datei wieder freigeben
-					if (Globals.Reso != BM.Width) tmp = true;
+					if (Globals.Reso != BM.Width) Changed = true;
 					else
 					{
 						for (int i = 1; i <= Globals.Reso; i++)
@@ -640,12 +640,12 @@ namespace Texteditor
 							for (int v = 1; v <= Globals.Reso; v++)
 							{
 								Color Col = BM.GetPixel(i-1, v-1);
-								if (Globals.Field[i, v].ToArgb() != Col.ToArgb()) tmp = true;
+								if (Globals.Field[i, v].ToArgb() != Col.ToArgb()) Changed = true;
 							}
 						}
 					}
 				}
-				if (tmp == true)
+				if (Changed == true)
 				{
 					DialogResult Result = MessageBox.Show("Nicht gespeicherte Daten können verloren gehen.\n\nBeenden ohne Speichern?","Hinweis",MessageBoxButtons.YesNoCancel,MessageBoxIcon.Warning,MessageBoxDefaultButton.Button3);
 					if (Result == DialogResult.Yes)
@@ -811,9 +811,9 @@ namespace Texteditor
 				{
 					if (Math.Abs((e.X / Globals.ToReso + 1)-Globals.X1) > Math.Abs((e.Y / Globals.ToReso + 1)-Globals.Y1)) //Gerade, flacher als 45 Grad
 					{
-						Decimal X = new Decimal();	//Vorbereitung des Algo
-						X = (Decimal)((e.Y / Globals.ToReso + 1)-(Globals.Y1))/ (Decimal)((e.X / Globals.ToReso + 1)-Globals.X1);
-						Decimal Y = (Decimal)Globals.Y1 - X * (Decimal)Globals.X1; //-m*x1+y
+						Decimal M = new Decimal();	//Vorbereitung des Algo
+						M = (Decimal)((e.Y / Globals.ToReso + 1)-(Globals.Y1))/ (Decimal)((e.X / Globals.ToReso + 1)-Globals.X1);
+						Decimal B = (Decimal)Globals.Y1 - M * (Decimal)Globals.X1; //-m*x1+y
 						int sp1 = Globals.X1;
 						int sp2 = e.X / Globals.ToReso + 1;  //von - bis
 						if (e.X / Globals.ToReso + 1 < Globals.X1)
@@ -824,8 +824,8 @@ namespace Texteditor
 						for (int i = sp1; i <= sp2; i++) //Algo
 						{
 							Decimal Yt = (Decimal)i;
-							Decimal Yn = (Decimal)X * (Decimal)Yt;
-							Globals.Field[i, (int)Math.Round(Yn + Y)] = ToolColorBox.BackColor;
+							Decimal Yn = (Decimal)M * (Decimal)Yt;
+							Globals.Field[i, (int)Math.Round(Yn + B)] = ToolColorBox.BackColor;
 						}
 					}
 					else //ab 45 Grad steil oder senkrecht (über y gerechnet)
