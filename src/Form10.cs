@@ -615,7 +615,6 @@ namespace Texteditor
 		{
 			try
 			{
-				Bitmap BM = new Bitmap(Globals.Reso, Globals.Reso);
 				bool Changed = false;
 				if (Globals.Path == "")			//neu oder Bild geöffnet?
 				{
@@ -630,7 +629,7 @@ namespace Texteditor
 				else
 				{
 					Image Pic = Image.FromFile(Globals.Path, true);
-					BM = new Bitmap(Pic);
+					Bitmap BM = new Bitmap(Pic);
 					Pic.Dispose();		//Datei wieder freigeben
 					if (Globals.Reso != BM.Width) Changed = true;
 					else
@@ -639,8 +638,7 @@ namespace Texteditor
 						{
 							for (int v = 1; v <= Globals.Reso; v++)
 							{
-								Color Col = BM.GetPixel(i-1, v-1);
-								if (Globals.Field[i, v].ToArgb() != Col.ToArgb()) Changed = true;
+								if (Globals.Field[i, v].ToArgb() != BM.GetPixel(i-1, v-1).ToArgb()) Changed = true;
 							}
 						}
 					}
@@ -671,7 +669,7 @@ namespace Texteditor
 		}
 		void RasterAnAus(object sender, EventArgs e)
 		{
-			Graphics GRF=null;
+			Graphics GRF;
 			if (Globals.Raster == true) //Raster ist an
 			{
 				ToolRaster.CheckState = CheckState.Unchecked;
@@ -770,8 +768,7 @@ namespace Texteditor
 						{
 							for (int v = 1; v <= BM.Height; v++)
 							{
-								Color Col = BM.GetPixel(i-1,v-1);
-								Globals.Field[i, v] = Col;
+								Globals.Field[i, v] = BM.GetPixel(i-1,v-1);
 							}
 						}
 						InfoLabel1.Text = "Bildgröße: " + Globals.Reso + "x" + Globals.Reso;
@@ -811,9 +808,8 @@ namespace Texteditor
 				{
 					if (Math.Abs((e.X / Globals.ToReso + 1)-Globals.X1) > Math.Abs((e.Y / Globals.ToReso + 1)-Globals.Y1)) //Gerade, flacher als 45 Grad
 					{
-						Decimal M = new Decimal();	//Vorbereitung des Algo
-						M = (Decimal)((e.Y / Globals.ToReso + 1)-(Globals.Y1))/ (Decimal)((e.X / Globals.ToReso + 1)-Globals.X1);
-						Decimal B = (Decimal)Globals.Y1 - M * (Decimal)Globals.X1; //-m*x1+y
+						Decimal M = (Decimal)((e.Y / Globals.ToReso + 1)-(Globals.Y1))/ ((e.X / Globals.ToReso + 1)-Globals.X1);	//Vorbereitung des Algo
+						Decimal B = Globals.Y1 - M * Globals.X1; //-m*x1+y
 						int sp1 = Globals.X1;
 						int sp2 = e.X / Globals.ToReso + 1;  //von - bis
 						if (e.X / Globals.ToReso + 1 < Globals.X1)
@@ -823,9 +819,7 @@ namespace Texteditor
 						}						
 						for (int i = sp1; i <= sp2; i++) //Algo
 						{
-							Decimal Yt = (Decimal)i;
-							Decimal Yn = (Decimal)M * (Decimal)Yt;
-							Globals.Field[i, (int)Math.Round(Yn + B)] = ToolColorBox.BackColor;
+							Globals.Field[i, (int)Math.Round(M * i + B)] = ToolColorBox.BackColor;
 						}
 					}
 					else //ab 45 Grad steil oder senkrecht (über y gerechnet)
@@ -837,7 +831,7 @@ namespace Texteditor
 							sp1 = e.Y / Globals.ToReso + 1;
 							sp2 = Globals.Y1;
 						}
-						Decimal S = (Decimal)((e.X / Globals.ToReso + 1)-Globals.X1) / (Decimal)(sp2 == sp1 ? 1 : (e.Y / Globals.ToReso + 1)-Globals.Y1); //x pro y
+						Decimal S = (Decimal)((e.X / Globals.ToReso + 1)-Globals.X1) / (sp2 == sp1 ? 1 : (e.Y / Globals.ToReso + 1)-Globals.Y1); //x pro y
 						for (int i = sp1; i <= sp2; i++)
 						{
 							Globals.Field[Globals.X1 + (int)Math.Round(S * (i - Globals.Y1)), i] = ToolColorBox.BackColor;
@@ -874,9 +868,8 @@ namespace Texteditor
 					DrawField();
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				string message = ex.Message;
 			}
 		}
 		void PreviewPaint(object sender, PaintEventArgs e)
@@ -885,10 +878,8 @@ namespace Texteditor
 		}
 		void DrawField()
 		{
-			Graphics GRF=null;
-			SolidBrush SB=null;
-			GRF = Preview.CreateGraphics();
-			SB = new SolidBrush(Color.Aqua);
+			Graphics GRF = Preview.CreateGraphics();
+			SolidBrush SB = new SolidBrush(Color.Aqua);
 			GRF.Clear(Color.White);
 			for (int i = 1; i <= Globals.Reso; i++)
 			{
@@ -1032,8 +1023,7 @@ namespace Texteditor
 						{
 							for (int v = 1; v <= BM.Height; v++)
 							{
-								Color Col = BM.GetPixel(i-1,v-1);
-								Globals.Field[i, v] = Col;
+								Globals.Field[i, v] = BM.GetPixel(i-1,v-1);
 							}
 						}
 						Preview.Refresh();
@@ -1069,8 +1059,7 @@ namespace Texteditor
 					{
 						for (int v = 1; v <= BM.Height; v++)
 						{
-							Color Col = BM.GetPixel(i-1, v-1);
-							Globals.Field[i, v] = Col;
+							Globals.Field[i, v] = BM.GetPixel(i-1, v-1);
 						}
 					}
 					BM.Dispose();
@@ -1108,12 +1097,9 @@ namespace Texteditor
 		}
 		void SwapColor(object sender, EventArgs e)
 		{
-			Color Col1, Col2;
-			Col1 = new Color();
-			Col1 = ToolColorBox.BackColor;
-			Col2 = ToolColorBox2.BackColor;
-			ToolColorBox.BackColor = Col2;
-			ToolColorBox2.BackColor = Col1;
+			Color Col = ToolColorBox.BackColor;
+			ToolColorBox.BackColor = ToolColorBox2.BackColor;
+			ToolColorBox2.BackColor = Col;
 		}
 		void PreviewMouseMove(object sender,MouseEventArgs e)
 		{
@@ -1124,15 +1110,13 @@ namespace Texteditor
 					Globals.Field[e.X / Globals.ToReso + 1, e.Y / Globals.ToReso + 1] = ToolColorBox.BackColor;
 					int X = e.X / Globals.ToReso + 1;
 					int Y = e.Y / Globals.ToReso + 1;
-					SolidBrush SB = new SolidBrush(Color.Aqua);
-					SB.Color = ToolColorBox.BackColor;
+					SolidBrush SB = new SolidBrush(ToolColorBox.BackColor);
 					using (Graphics GRF = Preview.CreateGraphics()) GRF.FillRectangle(SB, (X - 1) * Globals.ToReso, (Y - 1) * Globals.ToReso, Globals.ToReso, Globals.ToReso);
 					using (Graphics GRB = BitmapBox.CreateGraphics()) GRB.FillRectangle(SB,X-1,Y-1,1,1);
 					SB.Dispose();
 				}
-			catch (Exception ex)
+			catch (Exception)
 			{
-				string message = ex.Message;
 			}
 			}
 		}
