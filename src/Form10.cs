@@ -642,6 +642,7 @@ namespace Texteditor
 							}
 						}
 					}
+					BM.Dispose();
 				}
 				if (Changed == true)
 				{
